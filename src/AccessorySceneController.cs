@@ -1,5 +1,5 @@
 using Assets.Scripts;
-using Assets.Scripts.Constances;
+using static Assets.Scripts.Constances;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

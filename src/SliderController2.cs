@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Same back-and-forth as SliderController, but with directions swapped, so it starts moving left.

@@ -1,4 +1,4 @@
-using Assets.Scripts.Constances;
+using static Assets.Scripts.Constances;
 using UnityEngine;
 using UnityEngine.UI;
 
