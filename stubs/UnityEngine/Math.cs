@@ -117,7 +117,7 @@ namespace UnityEngine
         static float Wrap(float a)
         {
             a = (float)Math.Round(a, 3) % 360f;
-            return a < 0 ? a + 360f : a;
+            return a < 0 ? a + 360f : a + 0f;
         }
         static Vector3 Wrap(Vector3 e) => new Vector3(Wrap(e.x), Wrap(e.y), Wrap(e.z));
     }
