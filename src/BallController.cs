@@ -99,16 +99,13 @@ public class BallController : MonoBehaviour
         }
         else // if it's the first hole then pick the other players randomly
         {
-            // Each nick is drawn from the names not yet on the board, but the index runs over the
-            // full PlayerNicks count, so the filtered array must be at least that long. The three
-            // draws are independent and can pick the same nick.
-            var otherPlayer01 = LocalizationText.PlayerNicks.Where(p => !scoreManager.GetPlayerNames().Contains(p)).ToArray()[Random.Range(0, LocalizationText.PlayerNicks.Count())];
-            var otherPlayer02 = LocalizationText.PlayerNicks.Where(p => !scoreManager.GetPlayerNames().Contains(p)).ToArray()[Random.Range(0, LocalizationText.PlayerNicks.Count())];
-            var otherPlayer03 = LocalizationText.PlayerNicks.Where(p => !scoreManager.GetPlayerNames().Contains(p)).ToArray()[Random.Range(0, LocalizationText.PlayerNicks.Count())];
-
-            scoreManager.ChageScore(otherPlayer01, gameControllerScript.HoleNumber, 0);
-            scoreManager.ChageScore(otherPlayer02, gameControllerScript.HoleNumber, 0);
-            scoreManager.ChageScore(otherPlayer03, gameControllerScript.HoleNumber, 0);
+            // Each nick is drawn from the names not yet on the board and added before the next
+            // draw, so the three opponents differ.
+            for (int i = 0; i < 3; i++)
+            {
+                var freeNicks = LocalizationText.PlayerNicks.Where(p => !scoreManager.GetPlayerNames().Contains(p)).ToArray();
+                scoreManager.ChageScore(freeNicks[Random.Range(0, freeNicks.Length)], gameControllerScript.HoleNumber, 0);
+            }
         }
 
         // ShowHide toggles the score board and records a 0 for "You" on this hole, so the player's
@@ -241,10 +238,11 @@ public class BallController : MonoBehaviour
             var audio = other.GetComponent<AudioSource>();
             // The clip is played at the coin's position because the coin object is destroyed right
             // after, which would cut off its own AudioSource.
-            AudioSource.PlayClipAtPoint(audio.clip, other.transform.position);
-            // This also plays the coin's own source, gated by the player's effect setting, even
-            // though PlayClipAtPoint above has already played the clip.
-            PlayEffect(audio);
+            // Like every effect, it is muted when the player's effect setting is off.
+            if (player.Effect)
+            {
+                AudioSource.PlayClipAtPoint(audio.clip, other.transform.position);
+            }
             Destroy(other.gameObject);
         }
     }
@@ -375,13 +373,11 @@ public class BallController : MonoBehaviour
     {
         if (isLevelEnded)return;
 
-        // A force of exactly 500 fails both of the first two tests and plays the loudest clip,
-        // like anything from 1000 up.
         if (zForce < 500f)
         {
             PlayEffect(hit1Audio);
         }
-        else if (zForce > 500f && zForce < 1000f)
+        else if (zForce >= 500f && zForce < 1000f)
         {
             PlayEffect(hit2Audio);
         }
@@ -397,8 +393,8 @@ public class BallController : MonoBehaviour
         scoreManager.ChageScore("You", gameControllerScript.HoleNumber, 1);
         hitCount++;
         UpdateHitText(hitCount);
-        // The position before the shot is stored so that a boundary trigger or Reload can return
-        // the ball to where it was struck.
+        // The position before the shot is stored so that a boundary trigger can return the ball
+        // to where it was struck.
         lastPosition = transform.position;
         ballIsRolling = true;
         arrowObj.transform.localScale = new Vector3(0, 0, 0);
@@ -446,7 +442,7 @@ public class BallController : MonoBehaviour
     public void Reload()
     {
         if (isLevelEnded) return;
-        SetBallPosition(lastPosition, true);
+        SetBallPosition(firstPosition, true);
     }
 
     private void UpdateHitText(int hitCount)
@@ -470,13 +466,15 @@ public class BallController : MonoBehaviour
         cameraObj.position = transform.position + (gameControllerScript.offset);
         if (reload)
         {
-            // On reload the ball faces straight ahead and the arrow is reset. The hole's score is
-            // set back to 0, and the camera goes back to the starting offset, which replaces the
-            // offset from the last hit.
+            // On reload the ball goes back to the start of the hole, faces straight ahead and the
+            // arrow is reset. The hole's score and the hit count are set back to 0, and the camera
+            // goes back to the starting offset, which replaces the offset from the last hit.
             transform.eulerAngles = Vector3.zero;
             arrowObj.GetComponent<Transform>().position = transform.position;
             arrowObj.GetComponent<Transform>().eulerAngles = new Vector3(90, 0, 0);
             scoreManager.SetScore("You", gameControllerScript.HoleNumber, 0);
+            hitCount = 0;
+            UpdateHitText(hitCount);
             cameraObj.position = transform.position + (gameControllerScript.firstOffset);
             gameControllerScript.offset = gameControllerScript.firstOffset;
         }
