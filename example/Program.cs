@@ -136,6 +136,24 @@ public static class Program
         Say("welcome screen coins: " + Object.FindObjectOfType<WellcomeController>().totalCoinText.text);
     }
 
+    /// <summary>The host holds a key down for some frames.</summary>
+    public static void Hold(string key, int frames)
+    {
+        Input.SetKey(key, true);
+        Host.RunFrames(frames);
+        Input.SetKey(key, false);
+    }
+
+    /// <summary>The host's finger comes down on a pad, drags by delta and stays there some frames.</summary>
+    public static void Swipe(Component pad, Vector2 delta, int frames)
+    {
+        var from = new Vector2(100, 100);
+        Host.PointerDown(pad.gameObject, from);
+        Host.Drag(pad.gameObject, from + delta);
+        Host.RunFrames(frames);
+        Host.PointerUp(pad.gameObject, from + delta);
+    }
+
     /// <summary>The host's click on an item button of a shop list.</summary>
     public static void ClickItem(GameObject list, string item)
     {
@@ -177,24 +195,14 @@ public static class Program
         Say("opponents: " + string.Join(", ", scores.GetPlayerNames().Where(n => n != "You")));
         Say($"texts: {ball.hitText.text}; {GameObject.Find("ScoreBoard/Title")?.GetComponent<Text>().text ?? ball.scoreBoard.transform.Find("Title").GetComponent<Text>().text}; {ball.videoPanel.transform.Find("Text").GetComponent<Text>().text}");
 
-        Input.SetKey("a", true);
-        Host.RunFrames(30);
-        Input.SetKey("a", false);
+        Hold("a", 30);
         Say($"A held 30 frames: ball yaw {ball.transform.eulerAngles.y}, arrow {game.arrowObj.eulerAngles}, camera {game.cameraObj.position}");
-        Host.PointerDown(ball.touchPad.gameObject, new Vector2(100, 100));
-        Host.Drag(ball.touchPad.gameObject, new Vector2(160, 100));
-        Host.RunFrames(10);
-        Host.PointerUp(ball.touchPad.gameObject, new Vector2(160, 100));
+        Swipe(ball.touchPad, new Vector2(60, 0), 10);
         Say($"touch pad dragged right 10 frames: ball yaw {ball.transform.eulerAngles.y}, arrow {game.arrowObj.eulerAngles}, camera {game.cameraObj.position}");
 
-        Input.SetKey("w", true);
-        Host.RunFrames(20);
-        Input.SetKey("w", false);
+        Hold("w", 20);
         Say($"W held 20 frames: force {ball.zForce}, power bar {ball.powerImage.fillAmount:F3}");
-        Host.PointerDown(ball.fourcePad.gameObject, new Vector2(500, 100));
-        Host.Drag(ball.fourcePad.gameObject, new Vector2(500, 160));
-        Host.RunFrames(5);
-        Host.PointerUp(ball.fourcePad.gameObject, new Vector2(500, 160));
+        Swipe(ball.fourcePad, new Vector2(0, 60), 5);
         Say($"force pad dragged up 5 frames: force {ball.zForce}, power bar {ball.powerImage.fillAmount:F3}");
         ball.IncreaseForce();
         Say($"+ : force {ball.zForce}, arrow length {game.arrowObj.localScale.y:F2}");
@@ -223,9 +231,7 @@ public static class Program
         Vector3 before = ball.transform.position;
         ball.SendMessage("OnTriggerEnter", GameObject.Find("baundry").GetComponent<Collider>());
         Say($"boundary at {before}: ball back at {ball.transform.position}, speed {ball.GetComponent<Rigidbody>().velocity.magnitude}");
-        Input.SetKey("space", true);
-        Host.Frame();
-        Input.SetKey("space", false);
+        Hold("space", 1);
         Say($"Space: hit button {ball.hitButton.activeSelf}, arrow {game.arrowObj.localScale}");
         ball.SendMessage("OnTriggerEnter", GameObject.Find("Ramp").GetComponent<Collider>());
         Say("on the ramp: moving object " + ball.ballIsOnMovingObj);
@@ -260,9 +266,7 @@ public static class Program
         Vector3 start = ball.transform.position;
         Hit(ball, game);
         Host.RunFrames(20);
-        Input.SetKey("space", true);
-        Host.Frame();
-        Input.SetKey("space", false);
+        Hold("space", 1);
         Hit(ball, game);
         Host.RunFrames(20);
         ball.Reload();
@@ -318,9 +322,7 @@ public static class Program
         Transform putter = GameObject.Find("Putter").transform;
         Host.RunFrames(5);
         Say($"Putter before Fire1: at {putter.position}");
-        Input.SetKey("Fire1", true);
-        Host.RunFrames(10);
-        Input.SetKey("Fire1", false);
+        Hold("Fire1", 10);
         Say($"Putter after Fire1: at {putter.position}");
         putter.SendMessage("OnCollisionEnter", new Collision());
         Host.Frame();
