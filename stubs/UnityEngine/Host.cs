@@ -102,7 +102,11 @@ namespace UnityEngine
         /// <summary>Runs frames until the condition holds, at most maxFrames; tells whether it held.</summary>
         public static bool RunUntil(Func<bool> condition, int maxFrames = 2000)
         {
-            for (int i = 0; i < maxFrames && !condition(); i++) Frame();
+            for (int i = 0; i < maxFrames; i++)
+            {
+                if (condition()) return true;
+                Frame();
+            }
             return condition();
         }
 
