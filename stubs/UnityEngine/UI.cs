@@ -14,12 +14,8 @@ namespace UnityEngine.Events
         {
             foreach (Action call in listeners.ToArray()) call();
         }
-        public object Copy()
-        {
-            var copy = new UnityEvent();
-            copy.listeners.AddRange(listeners);
-            return copy;
-        }
+        /// <summary>Listeners added at run time are not carried into a copy.</summary>
+        public object Copy() => new UnityEvent();
     }
 }
 
