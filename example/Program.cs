@@ -27,7 +27,7 @@ public static class Program
     }
 
     /// <summary>Runs frames while a loading panel shows, then one more so that the new scene starts.</summary>
-    public static void Load(GameObject loadingPanel, string scene)
+    static void Load(GameObject loadingPanel, string scene)
     {
         Text progress = loadingPanel.transform.Find("Text").GetComponent<Text>();
         Say("loading panel: " + loadingPanel.transform.Find("HintText").GetComponent<Text>().text);
@@ -193,7 +193,7 @@ public static class Program
         AccessoryController hat = Object.FindObjectOfType<AccessoryController>();
         Say($"ball wears {Children(ball.transform)}, colour {ball.GetComponentInChildren<MeshRenderer>().material.color}, and {hat.name} at {hat.transform.position}");
         Say("opponents: " + string.Join(", ", scores.GetPlayerNames().Where(n => n != "You")));
-        Say($"texts: {ball.hitText.text}; {GameObject.Find("ScoreBoard/Title")?.GetComponent<Text>().text ?? ball.scoreBoard.transform.Find("Title").GetComponent<Text>().text}; {ball.videoPanel.transform.Find("Text").GetComponent<Text>().text}");
+        Say($"texts: {ball.hitText.text}; {ball.scoreBoard.transform.Find("Title").GetComponent<Text>().text}; {ball.videoPanel.transform.Find("Text").GetComponent<Text>().text}");
 
         Hold("a", 30);
         Say($"A held 30 frames: ball yaw {ball.transform.eulerAngles.y}, arrow {game.arrowObj.eulerAngles}, camera {game.cameraObj.position}");

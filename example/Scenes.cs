@@ -42,12 +42,8 @@ public static class Scenes
         return panel;
     }
 
-    static AudioSource Music(GameObject owner)
-    {
-        var music = owner.AddComponent<AudioSource>();
-        music.clip = Resources.Load<AudioClip>("AudioSources/background-music");
-        return music;
-    }
+    static void Music(GameObject owner) =>
+        owner.AddComponent<AudioSource>().clip = Resources.Load<AudioClip>("AudioSources/background-music");
 
     static void FillResources()
     {
