@@ -296,13 +296,13 @@ public class BallController : MonoBehaviour
         totalCoinText.text = player.TotalCoin.ToString();
         totalCoinText.gameObject.SetActive(true);
 
-        GameObject.Find("Canvas/ScoreBoard/NextLevelButton").SetActive(true);
-        GameObject.Find("Canvas/ScoreBoard/MenuButton").SetActive(true);
+        canvas.transform.Find("ScoreBoard/NextLevelButton").gameObject.SetActive(true);
+        canvas.transform.Find("ScoreBoard/MenuButton").gameObject.SetActive(true);
     }
 
     private void SetGameResultText()
     {
-        var gameResultText = GameObject.Find("GameResultText").GetComponent<Text>();
+        var gameResultText = GameObject.Find("GameResultText")?.GetComponent<Text>();
 
         // The particle is spawned for a single stroke even when the result text object is missing.
         if (hitCount == 1 && holeInOneParticle != null)

@@ -121,7 +121,7 @@ public class HoleTests
         var ball = Play();
         Strokes(ball, 1);
         Host.RunFrames(20);
-        Program.Hold("space", 1);
+        Program.Hold("space", 2);
         Vector3 spot = ball.transform.position;
         Strokes(ball, 1);
         Host.RunFrames(20);
@@ -184,6 +184,18 @@ public class HoleTests
             Assert.Equal((result, "Coins: " + coins), (ResultText, ball.levelCoinText.text));
             Assert.Equal(strokes <= par, AudioSource.Played.Contains("clap"));
         }
+    }
+
+    [Fact]
+    public void WithoutAResultTextAHoleInOneStillEndsTheHoleWithItsParticle()
+    {
+        var ball = Play();
+        GameObject.Find("GameResultText").SetActive(false);
+        Strokes(ball, 1);
+        Trigger(ball, "CupColider");
+        Assert.NotNull(GameObject.Find("HoleInOneParticle(Clone)"));
+        Assert.Equal(("Coins: 0", 1000), (ball.levelCoinText.text, Program.Profile().TotalCoin));
+        Assert.True(ball.scoreBoard.transform.Find("MenuButton").gameObject.activeSelf);
     }
 
     [Fact]
