@@ -231,7 +231,7 @@ public static class Program
         Vector3 before = ball.transform.position;
         ball.SendMessage("OnTriggerEnter", GameObject.Find("baundry").GetComponent<Collider>());
         Say($"boundary at {before}: ball back at {ball.transform.position}, speed {ball.GetComponent<Rigidbody>().velocity.magnitude}");
-        Hold("space", 1);
+        Hold("space", 2);
         Say($"Space: hit button {ball.hitButton.activeSelf}, arrow {game.arrowObj.localScale}");
         ball.SendMessage("OnTriggerEnter", GameObject.Find("Ramp").GetComponent<Collider>());
         Say("on the ramp: moving object " + ball.ballIsOnMovingObj);
@@ -266,7 +266,7 @@ public static class Program
         Vector3 start = ball.transform.position;
         Hit(ball, game);
         Host.RunFrames(20);
-        Hold("space", 1);
+        Hold("space", 2);
         Hit(ball, game);
         Host.RunFrames(20);
         ball.Reload();

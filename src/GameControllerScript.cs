@@ -24,6 +24,7 @@ public class GameControllerScript : MonoBehaviour {
 	private Transform arrowTransform;
 	private Transform ballTransform;
 	private GameObject hitButton;
+	private bool stopPressed;
 
     public string NextHole = string.Empty;
 
@@ -79,11 +80,18 @@ public class GameControllerScript : MonoBehaviour {
         StartCoroutine(Transition());  // start co routine
     }
 	
+	// A key press lasts one rendered frame, which may have no physics step, so it is kept for
+	// the next FixedUpdate.
+	void Update () {
+		if (Input.GetKeyDown ("space")) stopPressed = true;
+	}
+
 	void FixedUpdate () {
 
 		// The ball counts as stopped below 0.2 speed, but not at exactly 0, not when already
 		// reset, and not on a moving object. Space forces a stop.
-		if (Input.GetKeyDown ("space") || (ballRigidBody.velocity.magnitude > 0 && ballRigidBody.velocity.magnitude < 0.2F && HasDefaultPos == false && ballController.ballIsOnMovingObj == "n")) {
+		if (stopPressed || (ballRigidBody.velocity.magnitude > 0 && ballRigidBody.velocity.magnitude < 0.2F && HasDefaultPos == false && ballController.ballIsOnMovingObj == "n")) {
+			stopPressed = false;
 			hitButton.SetActive (true);
 			HasDefaultPos = true;
 			ballController.ballIsRolling = false;
