@@ -264,10 +264,7 @@ public static class Scenes
         slider.speed = 50;
         slider.min = -1;
         slider.max = 1;
-        // SliderController2 moves the other way round along its own x axis, so its object is laid
-        // turned half round.
         SliderController2 slider2 = Add<SliderController2>("Slider2");
-        slider2.transform.eulerAngles = new Vector3(0, 180, 0);
         slider2.speed = 50;
         slider2.min = -1;
         slider2.max = 1;

@@ -34,12 +34,12 @@ public class SliderController2 : MonoBehaviour
         // motion.
         if (transform.position.x >= max)
         {
-            dirRight = false;
+            dirRight = true;
         }
 
         if (transform.position.x <= min)
         {
-            dirRight = true;
+            dirRight = false;
         }
     }
 }

@@ -56,15 +56,19 @@ public class CoursePieceTests
         Assert.Equal(357, Piece("Club").eulerAngles.y, 3);
 
         var seen = new List<float>();
+        var seen2 = new List<float>();
         for (int frame = 0; frame < 6; frame++)
         {
             Host.Frame();
             seen.Add((float)System.Math.Round(Piece("Slider").position.x, 3));
-            Assert.InRange(Piece("Slider2").position.x, -2, 2);
+            seen2.Add((float)System.Math.Round(Piece("Slider2").position.x, 3));
         }
-        Assert.All(seen, x => Assert.InRange(x, -1, 1));
-        Assert.Contains(1, seen);
-        Assert.Contains(-1, seen);
+        foreach (var xs in new[] { seen, seen2 })
+        {
+            Assert.All(xs, x => Assert.InRange(x, -1, 1));
+            Assert.Contains(1, xs);
+            Assert.Contains(-1, xs);
+        }
 
         Transform careusel = Piece("Careusel");
         float last = careusel.position.x;
