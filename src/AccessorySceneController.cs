@@ -84,6 +84,7 @@ public class AccessorySceneController : MonoBehaviour
         if (!string.IsNullOrEmpty(player.TrailItem))
         {
             goTrailItem = Instantiate((GameObject)Resources.Load("TrailItems/" + player.TrailItem));
+            goTrailItem.transform.position = ballTransform.position;
             goTrailItem.transform.SetParent(ballTransform);
         }
         // With no saved skin, the "ball-1" prefab is shown, and Save will then store "ball-1" as

@@ -34,9 +34,9 @@ public class Pusher : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		// Every entering collider must carry a Rigidbody. Its rotation is zeroed before the push
-		// so each entry starts the same way.
+		// Every entering collider must belong to a Rigidbody. Its rotation is zeroed before the
+		// push so each entry starts the same way.
 		other.GetComponent<Transform>().eulerAngles = Vector3.zero;
-		other.GetComponent<Rigidbody>().AddForce(forceVector);
+		other.attachedRigidbody.AddForce(forceVector);
 	}
 }

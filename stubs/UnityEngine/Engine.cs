@@ -34,7 +34,19 @@ namespace UnityEngine
         public Vector3 force;
     }
 
-    public class Collider : Component { }
+    public class Collider : Component
+    {
+        /// <summary>The Rigidbody on this object or on the nearest parent that has one.</summary>
+        public Rigidbody attachedRigidbody
+        {
+            get
+            {
+                for (Transform t = transform; t != null; t = t.parent)
+                    if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
+                return null;
+            }
+        }
+    }
 
     public class Collision { }
 

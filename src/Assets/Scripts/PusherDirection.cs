@@ -27,7 +27,7 @@ namespace Assets.Scripts
         {
             // A body at rest has zero velocity, so its normalized vector is zero and it gets no
             // push.
-            other.GetComponent<Rigidbody>().AddForce(other.GetComponent<Rigidbody>().velocity.normalized * force);
+            other.attachedRigidbody.AddForce(other.attachedRigidbody.velocity.normalized * force);
         }
     }
 }
