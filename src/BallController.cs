@@ -87,7 +87,7 @@ public class BallController : MonoBehaviour
         firstPosition = lastPosition;
         hitButton = GameObject.Find("HitButton");
 
-        UpdateForceText(zForce);
+        UpdatePowerBar(zForce);
         UpdateHitText(hitCount);
 
         // if it's not the first hole that is means we have played some hole and it means we have score
@@ -183,12 +183,12 @@ public class BallController : MonoBehaviour
             if (fourcePad.GetDirection().y > 0 && zForce < maxZForce)
             {
                 zForce += 20f;
-                UpdateForceText(zForce);
+                UpdatePowerBar(zForce);
             }
             else if (fourcePad.GetDirection().y < 0 && zForce > minZForce)
             {
                 zForce -= 20f;
-                UpdateForceText(zForce);
+                UpdatePowerBar(zForce);
 
             }
         }
@@ -196,12 +196,12 @@ public class BallController : MonoBehaviour
         if (Input.GetKey("w") && zForce < 1200f)
         {
             zForce += 5f;
-            UpdateForceText(zForce);
+            UpdatePowerBar(zForce);
         }
         if (Input.GetKey("s") && zForce > 200f)
         {
             zForce -= 5f;
-            UpdateForceText(zForce);
+            UpdatePowerBar(zForce);
 
         }
     }
@@ -307,8 +307,8 @@ public class BallController : MonoBehaviour
         // The particle is spawned for a single stroke even when the result text object is missing.
         if (hitCount == 1 && holeInOneParticle != null)
         {
-            var holeInONeParticleInstantiated = Instantiate(holeInOneParticle);
-            holeInONeParticleInstantiated.transform.position = transform.position + new Vector3(0, 1, 0);
+            var holeInOneParticleInstance = Instantiate(holeInOneParticle);
+            holeInOneParticleInstance.transform.position = transform.position + Vector3.up;
         }
         // With par 0 or below no result text is set and no bonus coins are given. A hole in one is
         // tested first, so on a par 2 hole one stroke pays 100 rather than the Birdie 60.
@@ -363,7 +363,7 @@ public class BallController : MonoBehaviour
         }
     }
 
-    private void UpdateForceText(float forceValue)
+    private void UpdatePowerBar(float forceValue)
     {
         // The power bar is filled relative to 1500, so a force of 300 shows as 0.2.
         powerImage.fillAmount = (forceValue / maxZForce);
@@ -397,12 +397,12 @@ public class BallController : MonoBehaviour
         // to where it was struck.
         lastPosition = transform.position;
         ballIsRolling = true;
-        arrowObj.transform.localScale = new Vector3(0, 0, 0);
+        arrowObj.localScale = Vector3.zero;
         GetComponent<Rigidbody>().AddRelativeForce(new Vector3(0, 0f, zForce)); // hit the ball
         // The force goes back to 300 after every shot, so the next stroke starts from the default
         // power.
         zForce = 300; //back to default
-        UpdateForceText(zForce);
+        UpdatePowerBar(zForce);
 
         //get offsets STARTING POS ONLY
         gameControllerScript.HasDefaultPos = false;
@@ -420,7 +420,7 @@ public class BallController : MonoBehaviour
         if (zForce < 1200f)
         {
             zForce += 25f;
-            UpdateForceText(zForce);
+            UpdatePowerBar(zForce);
             float scaleY = arrowObj.localScale.y + 0.05f;
             arrowObj.localScale = new Vector3(arrowObj.localScale.x, scaleY, arrowObj.localScale.z);
         }
@@ -433,7 +433,7 @@ public class BallController : MonoBehaviour
         if (zForce > 20f)
         {
             zForce -= 25f;
-            UpdateForceText(zForce);
+            UpdatePowerBar(zForce);
             float scaleY = arrowObj.localScale.y - 0.05f;
             arrowObj.localScale = new Vector3(arrowObj.localScale.x, scaleY, arrowObj.localScale.z);
         }
@@ -461,8 +461,8 @@ public class BallController : MonoBehaviour
         GetComponent<Rigidbody>().velocity = Vector3.zero;
         GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         transform.position = position;
-        Vector3 r = arrowObj.GetComponent<Transform>().eulerAngles;
-        transform.eulerAngles = new Vector3(0, r.y, r.z); //For X and Z, angle is 0
+        Vector3 arrowAngles = arrowObj.eulerAngles;
+        transform.eulerAngles = new Vector3(0, arrowAngles.y, arrowAngles.z); //For X and Z, angle is 0
         cameraObj.position = transform.position + (gameControllerScript.offset);
         if (reload)
         {
@@ -470,8 +470,8 @@ public class BallController : MonoBehaviour
             // arrow is reset. The hole's score and the hit count are set back to 0, and the camera
             // goes back to the starting offset, which replaces the offset from the last hit.
             transform.eulerAngles = Vector3.zero;
-            arrowObj.GetComponent<Transform>().position = transform.position;
-            arrowObj.GetComponent<Transform>().eulerAngles = new Vector3(90, 0, 0);
+            arrowObj.position = transform.position;
+            arrowObj.eulerAngles = new Vector3(90, 0, 0);
             scoreManager.SetScore("You", gameControllerScript.HoleNumber, 0);
             hitCount = 0;
             UpdateHitText(hitCount);
@@ -541,13 +541,13 @@ public class BallController : MonoBehaviour
         GameObject.Find("ScoreBoard/Title").GetComponent<Text>().text= LocalizationText.GetText("ScoreBoardTitle");
     }
 
-    private void PlayEffect(AudioSource audioSouce)
+    private void PlayEffect(AudioSource audioSource)
     {
         // Every sound, including the hole-in and clap sounds, is muted when the player's effect
         // setting is off.
         if (player.Effect)
         {
-            audioSouce.Play();
+            audioSource.Play();
         }
     }
 }
