@@ -104,7 +104,7 @@ public class BallController : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 var freeNicks = LocalizationText.PlayerNicks.Where(p => !scoreManager.GetPlayerNames().Contains(p)).ToArray();
-                scoreManager.ChageScore(freeNicks[Random.Range(0, freeNicks.Length)], gameControllerScript.HoleNumber, 0);
+                scoreManager.ChangeScore(freeNicks[Random.Range(0, freeNicks.Length)], gameControllerScript.HoleNumber, 0);
             }
         }
 
@@ -276,7 +276,7 @@ public class BallController : MonoBehaviour
             // Random.Range with int arguments excludes the upper bound, so for par 3 opponents
             // score 1 to 6 and never par + 4.
             var randomStroke = Random.Range(minScore, maxScore);
-            scoreManager.ChageScore(otherPlayer, gameControllerScript.HoleNumber, randomStroke);
+            scoreManager.ChangeScore(otherPlayer, gameControllerScript.HoleNumber, randomStroke);
         }
 
         SetGameResultText();
@@ -390,7 +390,7 @@ public class BallController : MonoBehaviour
 
         // The stroke is recorded before hitCount is incremented; the score board and the hit
         // counter are kept in step by this pair.
-        scoreManager.ChageScore("You", gameControllerScript.HoleNumber, 1);
+        scoreManager.ChangeScore("You", gameControllerScript.HoleNumber, 1);
         hitCount++;
         UpdateHitText(hitCount);
         // The position before the shot is stored so that a boundary trigger can return the ball
@@ -454,7 +454,7 @@ public class BallController : MonoBehaviour
     {
         if (isLevelEnded) return;
         scoreBoard.SetActive(!scoreBoard.activeSelf);
-        scoreManager.ChageScore("You", gameControllerScript.HoleNumber, 0);
+        scoreManager.ChangeScore("You", gameControllerScript.HoleNumber, 0);
     }
     private void SetBallPosition(Vector3 position, bool reload = false)
     {

@@ -89,15 +89,14 @@ public class ScoreManager : MonoBehaviour
         }
         else
         {
-            // Reaches the same entry as currentScore by a second lookup.
-            playerList.Players.FirstOrDefault(p => p.Name == userName).PlayerScores.FirstOrDefault(ps => ps.ScoreType == scoreType).Value = value;
+            currentScore.Value = value;
         }
     }
 
     /// <summary>
     /// Adds amount to the current score; an unknown entry starts from 0, so this also creates it.
     /// </summary>
-    public void ChageScore(string userName, string scoreType, int amount)
+    public void ChangeScore(string userName, string scoreType, int amount)
     {
         Init();
         int currentScore = GetScore(userName, scoreType);

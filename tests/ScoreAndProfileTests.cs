@@ -21,8 +21,8 @@ public class ScoreAndProfileTests
         Assert.Equal(0, scores.GetScore("Nobody", "hole1"));
         scores.SetScore("You", "hole1", 3);
         scores.SetScore("You", "hole1", 2);
-        scores.ChageScore("You", "hole1", 1);
-        scores.ChageScore("You", "hole2", 4);
+        scores.ChangeScore("You", "hole1", 1);
+        scores.ChangeScore("You", "hole2", 4);
         Assert.Equal(3, scores.GetScore("You", "hole1"));
         Assert.Equal(0, scores.GetScore("You", "hole3"));
         Assert.Equal(7, scores.GetScoreTotal("You"));
