@@ -48,7 +48,7 @@ public class WellcomeController : MonoBehaviour
         // settings all read it.
         player = GetPlayer();
         SetText();
-        CheckLevelBuyyed("Forest", "ForestButton");
+        CheckLevelBought("Forest", "ForestButton");
         totalCoinText.text = player.TotalCoin.ToString();
 
         Object[] headItems = Resources.LoadAll("HeadItems");
@@ -73,22 +73,22 @@ public class WellcomeController : MonoBehaviour
     /// <summary>
     /// Hides the price image and text on the level button once the level is owned.
     /// </summary>
-    private void CheckLevelBuyyed(string level, string button)
+    private void CheckLevelBought(string level, string button)
     {
         if (player.PlayerItems.Contains(level))
         {
             // The button path is fixed to the Forest button whatever level and button are passed.
             Transform btn = levelPanel.transform.Find("GridWithOutElementOrOption/ForestButton");
-            btn.transform.Find("Image").gameObject.SetActive(false);
-            btn.transform.Find("Text").gameObject.SetActive(false);
+            btn.Find("Image").gameObject.SetActive(false);
+            btn.Find("Text").gameObject.SetActive(false);
         }
     }
 
     private void SetText()
     {
         LocalizationText.SetLanguage(player.Language);
-        loadingText = loadingPanel.transform.transform.Find("Text").GetComponent<Text>();
-        hintText = loadingPanel.transform.transform.Find("HintText").GetComponent<Text>();
+        loadingText = loadingPanel.transform.Find("Text").GetComponent<Text>();
+        hintText = loadingPanel.transform.Find("HintText").GetComponent<Text>();
         // Random.Range with ints excludes the upper bound, so the key is HintText1, 2 or 3.
         hintText.text = LocalizationText.GetText("HintText" + UnityEngine.Random.Range(1, 4));
         soundText.text = LocalizationText.GetText("Sound");
@@ -139,8 +139,8 @@ public class WellcomeController : MonoBehaviour
     {
         Player player = null;
 
-        string playerdString = PlayerPrefs.GetString(UserPrefabs.Player);
-        if (string.IsNullOrEmpty(playerdString))
+        string playerJson = PlayerPrefs.GetString(UserPrefabs.Player);
+        if (string.IsNullOrEmpty(playerJson))
         {
             player = new Player()
             {
@@ -151,13 +151,13 @@ public class WellcomeController : MonoBehaviour
                 Tutorial = true
             };
 
-            playerdString = JsonUtility.ToJson(player);
+            playerJson = JsonUtility.ToJson(player);
 
-            PlayerPrefs.SetString(UserPrefabs.Player, playerdString);
+            PlayerPrefs.SetString(UserPrefabs.Player, playerJson);
         }
         else
         {
-            player = Helper.JsonToObject<Player>(playerdString);
+            player = Helper.JsonToObject<Player>(playerJson);
         }
 
         return player;
@@ -169,13 +169,13 @@ public class WellcomeController : MonoBehaviour
     /// </summary>
     public void OpenScene(string sceneName)
     {
-        bool levelBuyyed = true;
+        bool levelBought = true;
         if (sceneName.ToLower().StartsWith("forest"))
         {
-            levelBuyyed = BuyLevel("Forest", 10000);
+            levelBought = BuyLevel("Forest", 10000);
         }
 
-        if(!levelBuyyed) { return; }
+        if(!levelBought) { return; }
 
         // The first greenhole1 start goes to the tutorial instead and clears the flag, so it shows
         // only once.
@@ -221,8 +221,8 @@ public class WellcomeController : MonoBehaviour
     public void SetLanguage(string language)
     {
         player.Language = language;
-        string playerdString = JsonUtility.ToJson(player);
-        PlayerPrefs.SetString(UserPrefabs.Player, playerdString);
+        string playerJson = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString(UserPrefabs.Player, playerJson);
 
         ShowHideLanguePanel();
         SetText();
@@ -256,8 +256,8 @@ public class WellcomeController : MonoBehaviour
     public void MusicOnOff(bool value)
     {
         player.Music = value;
-        string playerdString = JsonUtility.ToJson(player);
-        PlayerPrefs.SetString(UserPrefabs.Player, playerdString);
+        string playerJson = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString(UserPrefabs.Player, playerJson);
 
         if (value)
         {
@@ -276,8 +276,8 @@ public class WellcomeController : MonoBehaviour
     public void EffectOnOff(bool value)
     {
         player.Effect = value;
-        string playerdString = JsonUtility.ToJson(player);
-        PlayerPrefs.SetString(UserPrefabs.Player, playerdString);
+        string playerJson = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString(UserPrefabs.Player, playerJson);
 
         if (value)
         {
@@ -294,8 +294,8 @@ public class WellcomeController : MonoBehaviour
     public void TutorialOnOff(bool value)
     {
         player.Tutorial = value;
-        string playerdString = JsonUtility.ToJson(player);
-        PlayerPrefs.SetString(UserPrefabs.Player, playerdString);
+        string playerJson = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString(UserPrefabs.Player, playerJson);
 
         if (value)
         {
@@ -332,8 +332,8 @@ public class WellcomeController : MonoBehaviour
 
     private void SavePlayer(Player player)
     {
-        string playerdString = JsonUtility.ToJson(player);
-        PlayerPrefs.SetString(UserPrefabs.Player, playerdString);
+        string playerJson = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString(UserPrefabs.Player, playerJson);
     }
 
     private void ShowMessage(string message, int duration)
