@@ -17,7 +17,7 @@ public class CameraController : MonoBehaviour {
 	void Update () {
 		// The camera moves by its own Rigidbody matching the ball's velocity each frame, so it
 		// needs a Rigidbody and trails the ball at a fixed offset.
-		GetComponent<Rigidbody> ().velocity = new Vector3 (ballRigidBody.velocity.x, ballRigidBody.velocity.y, ballRigidBody.velocity.z);
+		GetComponent<Rigidbody> ().velocity = ballRigidBody.velocity;
 		if (Input.GetAxis ("Mouse ScrollWheel") > 0) {
 			camera.fieldOfView--;
 		}
@@ -26,11 +26,10 @@ public class CameraController : MonoBehaviour {
 		}
 
 		if (touchPad.isUsingTouchPad) {
-			// Subtracting (0, -1, 0) adds one unit of height, so the camera aims one unit above
-			// the ball.
-			Vector3 targetDir = ballObj.position - transform.position - new Vector3(0, -1, 0);
-			Quaternion rot = Quaternion.LookRotation (targetDir);
-			transform.rotation = rot;
+			// Subtracting Vector3.down adds one unit of height, so the camera aims one unit above the
+			// ball.
+			Vector3 targetDir = ballObj.position - transform.position - Vector3.down;
+			transform.rotation = Quaternion.LookRotation (targetDir);
 
 			// The camera slides opposite to the swipe in its local space.
 			if (touchPad.GetDirection ().x > 0) {//Right

@@ -65,12 +65,12 @@ public class GameControllerScript : MonoBehaviour {
         // rest.
         offset = cameraObj.position - ballObj.position;
         firstOffset = cameraObj.position - ballObj.position;
-        defaultArrowScale = arrowObj.transform.localScale;
+        defaultArrowScale = arrowObj.localScale;
 
         ballController = ballObj.GetComponent<BallController> ();
 		ballRigidBody = ballObj.GetComponent<Rigidbody> ();
-		arrowTransform = arrowObj.GetComponent<Transform> ();
-		ballTransform = ballObj.GetComponent<Transform>();
+		arrowTransform = arrowObj;
+		ballTransform = ballObj;
 		hitButton = GameObject.Find ("HitButton");
         // The last path point is the gameplay camera spot, so the fly-through ends where play
         // begins.
@@ -109,23 +109,21 @@ public class GameControllerScript : MonoBehaviour {
 		}
 
 		// The arrow follows the ball every physics step, even while hidden.
-		arrowTransform.position = ballObj.transform.position;
+		arrowTransform.position = ballObj.position;
 	}
 
     #region Other Functions
 
     public Player GetPlayer()
     {
-        Player player = null;
         string playerJson = PlayerPrefs.GetString(Constances.UserPrefabs.Player);
-        player = playerJson.JsonToObject<Player>();
-        return player;
+        return playerJson.JsonToObject<Player>();
     }
 
     public void SavePlayer(Player player)
     {
-        string JSONObject = JsonUtility.ToJson(player);
-        PlayerPrefs.SetString(Constances.UserPrefabs.Player, JSONObject);
+        string playerJson = JsonUtility.ToJson(player);
+        PlayerPrefs.SetString(Constances.UserPrefabs.Player, playerJson);
     }
     public void NextLevel()
     {

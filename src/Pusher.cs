@@ -36,7 +36,7 @@ public class Pusher : MonoBehaviour {
 	{
 		// Every entering collider must belong to a Rigidbody. Its rotation is zeroed before the
 		// push so each entry starts the same way.
-		other.GetComponent<Transform>().eulerAngles = Vector3.zero;
+		other.transform.eulerAngles = Vector3.zero;
 		other.attachedRigidbody.AddForce(forceVector);
 	}
 }
