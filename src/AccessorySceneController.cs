@@ -36,8 +36,8 @@ public class AccessorySceneController : MonoBehaviour
     Player player;
     float activeX;
     float inActiveX;
-    Vector3 offset;
-    Vector3 offset2;
+    Vector3 cameraOffset;
+    Vector3 backgroundsOffset;
 
     Text loadingText;
     Text hintText;
@@ -66,18 +66,18 @@ public class AccessorySceneController : MonoBehaviour
         if (!string.IsNullOrEmpty(player.HeadItem))
         {
             goHeadItem = Instantiate((GameObject)Resources.Load("HeadItems/" + player.HeadItem));
-            var AC = goHeadItem.GetComponent<AccessoryController>();
-            goHeadItem.transform.position = ballTransform.position + AC.position;
-            AC.ballObj = ballTransform;
+            var itemController = goHeadItem.GetComponent<AccessoryController>();
+            goHeadItem.transform.position = ballTransform.position + itemController.position;
+            itemController.ballObj = ballTransform;
             goHeadItem.transform.SetParent(ballTransform);
             goHeadItem.transform.rotation = ballTransform.rotation;
         }
         if (!string.IsNullOrEmpty(player.FaceItem))
         {
             goFaceItem = Instantiate((GameObject)Resources.Load("FaceItems/" + player.FaceItem));
-            var AC = goFaceItem.GetComponent<AccessoryController>();
-            goFaceItem.transform.position = ballTransform.position + AC.position;
-            AC.ballObj = ballTransform;
+            var itemController = goFaceItem.GetComponent<AccessoryController>();
+            goFaceItem.transform.position = ballTransform.position + itemController.position;
+            itemController.ballObj = ballTransform;
             goFaceItem.transform.SetParent(ballTransform);
             goFaceItem.transform.rotation = ballTransform.rotation;
         }
@@ -99,89 +99,89 @@ public class AccessorySceneController : MonoBehaviour
         goBallItem.transform.SetParent(ballTransform);
         goBallItem.GetComponent<MeshRenderer>().material.color = player.Color;
 
-        Object[] items = Resources.LoadAll("HeadItems");
-        foreach (var item in items)
+        Object[] headItems = Resources.LoadAll("HeadItems");
+        foreach (var item in headItems)
         {
             GameObject itemObj = Instantiate(itemPrefab);
             Button button = itemObj.GetComponent<Button>();
             // Each lambda captures its own loop variable, since C# 5 and later give foreach a
             // fresh variable per pass, so every button adds its own item.
-            itemObj.GetComponent<Button>().onClick.AddListener(() =>
+            button.onClick.AddListener(() =>
             {
                 AddHeadItem(item.name);
             });
             button.GetComponent<Image>().sprite = Resources.Load<Sprite>("Accessory/" + item.name);
             // A throwaway copy is spawned only to read its price, and it is destroyed a few lines
             // below.
-            GameObject itemChild = (GameObject)Instantiate((GameObject)Resources.Load("HeadItems/" + item.name));
-            AccessoryController AC = itemChild.GetComponent<AccessoryController>();
+            GameObject itemChild = Instantiate((GameObject)Resources.Load("HeadItems/" + item.name));
+            AccessoryController itemController = itemChild.GetComponent<AccessoryController>();
             Text text = itemObj.GetComponentInChildren<Text>();
             // Owned items show an empty label; the rest show their price.
-            text.text = player.PlayerItems.Contains(item.name) ? string.Empty : AC.price.ToString();
+            text.text = player.PlayerItems.Contains(item.name) ? string.Empty : itemController.price.ToString();
             itemObj.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
-            itemObj.transform.SetParent(headHorizontalItemListPanel.transform.Find("GridWithOutElementOrOption").transform);
+            itemObj.transform.SetParent(headHorizontalItemListPanel.transform.Find("GridWithOutElementOrOption"));
             Destroy(itemChild);
 
         }
-        Object[] items1 = Resources.LoadAll("FaceItems");
-        foreach (var item in items1)
+        Object[] faceItems = Resources.LoadAll("FaceItems");
+        foreach (var item in faceItems)
         {
             GameObject itemObj = Instantiate(itemPrefab);
             Button button = itemObj.GetComponent<Button>();
-            itemObj.GetComponent<Button>().onClick.AddListener(() =>
+            button.onClick.AddListener(() =>
             {
                 AddFaceItem(item.name);
             });
             button.GetComponent<Image>().sprite = Resources.Load<Sprite>("Accessory/" + item.name);
-            GameObject itemChild = (GameObject)Instantiate((GameObject)Resources.Load("FaceItems/" + item.name));
-            AccessoryController AC = itemChild.GetComponent<AccessoryController>();
+            GameObject itemChild = Instantiate((GameObject)Resources.Load("FaceItems/" + item.name));
+            AccessoryController itemController = itemChild.GetComponent<AccessoryController>();
             Text text = itemObj.GetComponentInChildren<Text>();
-            text.text = player.PlayerItems.Contains(item.name) ? string.Empty : AC.price.ToString();
+            text.text = player.PlayerItems.Contains(item.name) ? string.Empty : itemController.price.ToString();
             itemObj.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
-            itemObj.transform.SetParent(faceHorizontalItemListPanel.transform.Find("GridWithOutElementOrOption").transform);
+            itemObj.transform.SetParent(faceHorizontalItemListPanel.transform.Find("GridWithOutElementOrOption"));
             Destroy(itemChild);
         }
-        Object[] items2 = Resources.LoadAll("TrailItems");
-        foreach (var item in items2)
+        Object[] trailItems = Resources.LoadAll("TrailItems");
+        foreach (var item in trailItems)
         {
             GameObject itemObj = Instantiate(itemPrefab);
             Button button = itemObj.GetComponent<Button>();
-            itemObj.GetComponent<Button>().onClick.AddListener(() =>
+            button.onClick.AddListener(() =>
             {
                 AddTrail(item.name);
             });
             button.GetComponent<Image>().sprite = Resources.Load<Sprite>("Accessory/" + item.name);
-            GameObject itemChild = (GameObject)Instantiate((GameObject)Resources.Load("TrailItems/" + item.name));
-            TrailController AC = itemChild.GetComponent<TrailController>();
+            GameObject itemChild = Instantiate((GameObject)Resources.Load("TrailItems/" + item.name));
+            TrailController itemController = itemChild.GetComponent<TrailController>();
             Text text = itemObj.GetComponentInChildren<Text>();
-            text.text = player.PlayerItems.Contains(item.name) ? string.Empty : AC.price.ToString();
+            text.text = player.PlayerItems.Contains(item.name) ? string.Empty : itemController.price.ToString();
             itemObj.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
-            itemObj.transform.SetParent(tailHorizontalItemListPanel.transform.Find("GridWithOutElementOrOption").transform);
+            itemObj.transform.SetParent(tailHorizontalItemListPanel.transform.Find("GridWithOutElementOrOption"));
             Destroy(itemChild);
         }
-        Object[] items3 = Resources.LoadAll("BallItems");
-        foreach (var item in items3)
+        Object[] ballItems = Resources.LoadAll("BallItems");
+        foreach (var item in ballItems)
         {
             GameObject itemObj = Instantiate(itemPrefab);
             Button button = itemObj.GetComponent<Button>();
-            itemObj.GetComponent<Button>().onClick.AddListener(() =>
+            button.onClick.AddListener(() =>
             {
                 AddBallItem(item.name);
             });
             button.GetComponent<Image>().sprite = Resources.Load<Sprite>("Accessory/" + item.name);
-            GameObject itemChild = (GameObject)Instantiate((GameObject)Resources.Load("BallItems/" + item.name));
+            GameObject itemChild = Instantiate((GameObject)Resources.Load("BallItems/" + item.name));
             // Ball prefabs carry their price on TrailController, not AccessoryController.
-            TrailController AC = itemChild.GetComponent<TrailController>();
+            TrailController itemController = itemChild.GetComponent<TrailController>();
             Text text = itemObj.GetComponentInChildren<Text>();
-            text.text = player.PlayerItems.Contains(item.name) ? string.Empty : AC.price.ToString();
+            text.text = player.PlayerItems.Contains(item.name) ? string.Empty : itemController.price.ToString();
             itemObj.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
-            itemObj.transform.SetParent(ballHorizontalItemListPanel.transform.Find("GridWithOutElementOrOption").transform);
+            itemObj.transform.SetParent(ballHorizontalItemListPanel.transform.Find("GridWithOutElementOrOption"));
             Destroy(itemChild);
         }
         // These offsets are taken once here; Update keeps the camera and background at the same
         // distance from the ball as it rolls.
-        offset = ballTransform.position - mainCamera.transform.position;
-        offset2 = ballTransform.position - backgrounds.transform.position;
+        cameraOffset = ballTransform.position - mainCamera.transform.position;
+        backgroundsOffset = ballTransform.position - backgrounds.transform.position;
         // A force of 150 along the ball's own x axis starts the preview roll.
         ballTransform.gameObject.GetComponent<Rigidbody>().AddRelativeForce(new Vector3(150, 0, 0));
 
@@ -190,8 +190,8 @@ public class AccessorySceneController : MonoBehaviour
     }
     private void Update()
     {
-        mainCamera.transform.position = ballTransform.position - offset;
-        backgrounds.transform.position = ballTransform.position - offset2;
+        mainCamera.transform.position = ballTransform.position - cameraOffset;
+        backgrounds.transform.position = ballTransform.position - backgroundsOffset;
     }
     /// <summary>
     /// Charges for the items whose price labels are showing, saves the current picks and marks them
@@ -301,13 +301,13 @@ public class AccessorySceneController : MonoBehaviour
             return;
         }
         goHeadItem = Instantiate((GameObject)Resources.Load("HeadItems/" + itemName));
-        var AC = goHeadItem.GetComponent<AccessoryController>();
-        // AC.position is an offset from the ball's centre, in world axes.
-        goHeadItem.transform.position = ballTransform.position + AC.position;
-        AC.ballObj = ballTransform;
+        var itemController = goHeadItem.GetComponent<AccessoryController>();
+        // itemController.position is an offset from the ball's centre, in world axes.
+        goHeadItem.transform.position = ballTransform.position + itemController.position;
+        itemController.ballObj = ballTransform;
         goHeadItem.transform.SetParent(ballTransform);
         goHeadItem.transform.rotation = ballTransform.rotation;
-        SetPriceText(itemName, headItemText, AC.price);
+        SetPriceText(itemName, headItemText, itemController.price);
     }
     public void AddFaceItem(string itemName)
     {
@@ -321,12 +321,12 @@ public class AccessorySceneController : MonoBehaviour
             return;
         }
         goFaceItem = Instantiate((GameObject)Resources.Load("FaceItems/" + itemName));
-        var AC = goFaceItem.GetComponent<AccessoryController>();
-        goFaceItem.transform.position = ballTransform.position + AC.position;
-        AC.ballObj = ballTransform;
+        var itemController = goFaceItem.GetComponent<AccessoryController>();
+        goFaceItem.transform.position = ballTransform.position + itemController.position;
+        itemController.ballObj = ballTransform;
         goFaceItem.transform.SetParent(ballTransform);
         goFaceItem.transform.rotation = ballTransform.rotation;
-        SetPriceText(itemName, faceItemText, AC.price);
+        SetPriceText(itemName, faceItemText, itemController.price);
     }
     /// <summary>
     /// Shows the named list panel and hides the other three. The chosen tab button moves to activeX
@@ -395,13 +395,13 @@ public class AccessorySceneController : MonoBehaviour
         goTrailItem.transform.position = ballTransform.position;
         goTrailItem.transform.rotation = Quaternion.EulerAngles(Vector3.zero);
         goTrailItem.transform.SetParent(ballTransform);
-        var AC = goTrailItem.GetComponent<TrailController>();
-        SetPriceText(itemName, trailItemText, AC.price);
+        var itemController = goTrailItem.GetComponent<TrailController>();
+        SetPriceText(itemName, trailItemText, itemController.price);
         // The ball's motion and rotation are reset and it is pushed again, so the new trail is
         // drawn from a fresh straight roll.
         ballTransform.gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
         ballTransform.gameObject.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
-        ballTransform.eulerAngles = new Vector3(0f, 0f, 0f);
+        ballTransform.eulerAngles = Vector3.zero;
         ballTransform.gameObject.GetComponent<Rigidbody>().AddRelativeForce(new Vector3(150, 0, 0));
     }
     public void AddBallItem(string itemName)
@@ -416,7 +416,7 @@ public class AccessorySceneController : MonoBehaviour
             return;
         }
         goBallItem = Instantiate((GameObject)Resources.Load("BallItems/" + itemName));
-        var AC = goBallItem.GetComponent<TrailController>();
+        var itemController = goBallItem.GetComponent<TrailController>();
         goBallItem.transform.position = ballTransform.position;
         goBallItem.transform.SetParent(ballTransform);
         goBallItem.transform.rotation = ballTransform.rotation;
@@ -425,7 +425,7 @@ public class AccessorySceneController : MonoBehaviour
         goBallItem.name = "Golf_Ball_sale";
         // A new skin takes the player's saved colour, the same as in Start.
         goBallItem.GetComponent<MeshRenderer>().material.color = player.Color;
-        SetPriceText(itemName, ballItemText, AC.price);
+        SetPriceText(itemName, ballItemText, itemController.price);
     }
     /// <summary>
     /// A price of zero or less, or an item already owned, hides the label; otherwise the label
