@@ -41,9 +41,9 @@ public class PlayerScoreList : MonoBehaviour
         // that, childCount never drops and this loop never ends.
         while (transform.childCount > 0)
         {
-            Transform C = transform.GetChild(0);
-            C.SetParent(null);
-            Destroy(C.gameObject);
+            Transform child = transform.GetChild(0);
+            child.SetParent(null);
+            Destroy(child.gameObject);
         }
 
         GameObject entryInstance;

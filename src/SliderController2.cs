@@ -10,7 +10,7 @@ public class SliderController2 : MonoBehaviour
     public float min;
     public float max;
 
-    bool dirRight = true;
+    bool dirLeft = true;
 
     // Use this for initialization
     void Start()
@@ -21,7 +21,7 @@ public class SliderController2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (dirRight)
+        if (dirLeft)
         {
             transform.Translate(-Vector2.right * speed * Time.deltaTime);
         }
@@ -34,12 +34,12 @@ public class SliderController2 : MonoBehaviour
         // motion.
         if (transform.position.x >= max)
         {
-            dirRight = true;
+            dirLeft = true;
         }
 
         if (transform.position.x <= min)
         {
-            dirRight = false;
+            dirLeft = false;
         }
     }
 }
