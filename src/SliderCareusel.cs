@@ -39,9 +39,7 @@ public class SliderCareusel : MonoBehaviour
 
         if (direction.ToLower() == "x")
         {
-            // This translate vector is never applied; on x the motion comes only from the
-            // rigidbody force.
-            Vector3 translate = new Vector3(speed * Time.deltaTime, 0, 0);
+            // On x the motion comes only from the rigidbody force.
             if (transform.position.x >= max)
             {
                 transform.position = new Vector3(min, transform.position.y, transform.position.z);
